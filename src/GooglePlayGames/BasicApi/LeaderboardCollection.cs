@@ -1,0 +1,11 @@
+namespace GooglePlayGames.BasicApi
+{
+	/// <summary>
+	/// Starts at 1, so the default zero value is not a member.
+	/// </summary>
+	public enum LeaderboardCollection
+	{
+		Public = 1,
+		Social
+	}
+}

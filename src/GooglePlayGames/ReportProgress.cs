@@ -1,0 +1,10 @@
+using System;
+using GooglePlayGames.BasicApi;
+
+namespace GooglePlayGames
+{
+	/// <summary>
+	/// Reports progress for an id; the callback receives a bool outcome.
+	/// </summary>
+	internal delegate void ReportProgress(string id, double progress, Action<bool> callback);
+}

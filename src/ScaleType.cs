@@ -1,0 +1,9 @@
+/// <summary>
+/// None is the zero default; the others say which dimension is calculated.
+/// </summary>
+public enum ScaleType
+{
+    None,
+    CalcWidth,
+    CalcHeight
+}
