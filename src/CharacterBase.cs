@@ -483,7 +483,7 @@ public class CharacterBase : MonoBehaviour
                 if (!GameHelper.Init.IsAnimatorClip(DefaultStateName, CharacterAnimator))
                     CharacterAnimator.SetTrigger("IsWalk");
                 // The building slots shift by one: the one landed on becomes current.
-                if (GameDataManager.GameData.CharacterState != CharacterState.Walking)
+                if (GameDataManager.GameData.CharacterState != CharacterState.None)
                 {
                     /// Change Building
                     VB.Init.PreviousBuilding = VB.Init.BuildingScript[0];

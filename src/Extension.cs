@@ -8,7 +8,7 @@ public static class Extension
     /// <summary>
     /// 定義最大街最小
     /// </summary>
-    public static Vector2 Clamp(Vector2 value1, Vector2 min, Vector2 max)
+    public static Vector2 Clamp(this Vector2 value1, Vector2 min, Vector2 max)
     {
         Vector2 vector2;
         // Upper bound is applied before lower, so when min exceeds max on an axis the result is

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using VB;
+using static VB;
 
 /// <summary>
 /// Stage popup: try or buy while untried, unlock after a trial, or a menu button once unlocked.

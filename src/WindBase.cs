@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VB;
+using static VB;
 
 /// <summary>
 /// Rolls a wind when asked and shows its size and direction on an animated indicator.

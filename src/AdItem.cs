@@ -1,0 +1,6 @@
+/// <summary>
+/// One AdItem element of an AdData entry.
+/// </summary>
+public class AdItem
+{
+}

@@ -1,0 +1,8 @@
+// Stand-in for DOTween's DG.Tweening.Ease.
+namespace DG.Tweening
+{
+    public enum Ease
+    {
+        Linear
+    }
+}

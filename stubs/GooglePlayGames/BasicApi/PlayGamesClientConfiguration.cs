@@ -1,0 +1,34 @@
+// Stand-in for the Google Play Games plugin's client configuration and its builder.
+namespace GooglePlayGames.BasicApi
+{
+    public struct PlayGamesClientConfiguration
+    {
+        public class Builder
+        {
+            public Builder EnableSavedGames()
+            {
+                return this;
+            }
+
+            public Builder RequestEmail()
+            {
+                return this;
+            }
+
+            public Builder RequestServerAuthCode(bool forceRefresh)
+            {
+                return this;
+            }
+
+            public Builder RequestIdToken()
+            {
+                return this;
+            }
+
+            public PlayGamesClientConfiguration Build()
+            {
+                return new PlayGamesClientConfiguration();
+            }
+        }
+    }
+}

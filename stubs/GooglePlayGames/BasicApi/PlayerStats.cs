@@ -1,0 +1,7 @@
+// Stand-in for the Google Play Games plugin type the game's interfaces name; empty.
+namespace GooglePlayGames.BasicApi
+{
+    public class PlayerStats
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Collider2D.
+namespace UnityEngine
+{
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+    }
+}
