@@ -8,7 +8,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Host host = new Host();
-        host.Start();
+        host.Start(Environment.TickCount);
         if (args.Length > 0)
         {
             string[] size = args[0].Split('x');

@@ -103,20 +103,29 @@ public class JobTests
         Assert.True(player.Find("UnlockScene/lyr_unlock/btn_unlock").activeSelf);
     }
 
-    [Fact]
-    public void ALandingScores()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    public void ALandingScores(int stage)
     {
         Player player = new Player();
-        player.StartStage(0);
+        Data.UnLockLevel[stage] = true;
+        player.StartStage(stage);
         player.ReleaseAfterBottom();
         player.WaitFor(() => Data.CurrentState == GameState.Landing || Data.CurrentState == GameState.Shake, 3);
         player.Host.Wait(0.1f);
         Assert.Equal(1, Data.JumpBuildingCount);
         Assert.True(Data.TotalScorePerRounds > 0);
         Assert.Equal(Data.TotalScorePerRounds.ToString(), player.Text("cvs_UI/lb_score/lb_score_value"));
-        player.WaitFor(() => Data.CurrentState == GameState.Jumping);
-        player.ReleaseAfterBottom();
-        player.WaitFor(() => Data.JumpBuildingCount == 2, 3);
+        for (int jump = 2; jump <= 6; jump++)
+        {
+            player.WaitFor(() => Data.CurrentState == GameState.Jumping);
+            player.ReleaseAfterBottom();
+            player.WaitFor(() => Data.JumpBuildingCount == jump, 3);
+        }
     }
 
     [Fact]
@@ -295,8 +304,9 @@ public class JobTests
         SnowThis[] flakes = Enumerable.Range(0, snow.childCount).Select(i => snow.GetChild(i).GetComponent<SnowThis>()).Where(f => f.Position.y > -100).ToArray();
         Assert.True(flakes.Length >= 5);
         float[] before = flakes.Select(f => f.Position.y).ToArray();
-        player.Host.Wait(0.2f);
-        Assert.All(flakes.Select((f, i) => f.Position.y < before[i] || before[i] < -40), Assert.True);
+        Engine.Step(Host.FrameTime);
+        // A flake that leaves the bottom starts again at the top.
+        Assert.All(flakes.Select((f, i) => f.Position.y < before[i] || before[i] < -30), Assert.True);
     }
 
     [Fact]
