@@ -8,9 +8,6 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        /// <summary>The last clip played once over the music.</summary>
-        public AudioClip LastOneShot { get; private set; }
-
         public void Play()
         {
             isPlaying = clip != null;
@@ -23,7 +20,6 @@ namespace UnityEngine
 
         public void PlayOneShot(AudioClip clip)
         {
-            LastOneShot = clip;
         }
     }
 }
