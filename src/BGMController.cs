@@ -106,7 +106,7 @@ public class BGMController : MonoBehaviour
 				IsMusicOpen = GameDataManager.GameData.IsMusicOpen;
 				if (GameDataManager.GameData.IsMusicOpen) {
 					// DOComplete returns how many tweens it finished; a new fade starts only when
-					// none were running.
+					// none were running; else the next poll selects the scene's clip again.
 					if (AudioSource.DOComplete () == 0) {
 						IsValid = false;
 						// At low volume the source counts as silent, so the new clip starts at
@@ -136,6 +136,8 @@ public class BGMController : MonoBehaviour
 								IsValid = true;
 							});
 						}
+					} else {
+						ResetMusicIndex ();
 					}
 				} else {
 					if (AudioSource.DOComplete () == 0) {
@@ -148,6 +150,8 @@ public class BGMController : MonoBehaviour
 							AudioSource.volume = 1;
 							IsValid = true;
 						});
+					} else {
+						ResetMusicIndex ();
 					}
 				}
 			}

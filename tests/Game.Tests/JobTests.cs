@@ -28,6 +28,9 @@ public class JobTests
         player.Host.Wait(0.2f);
         Assert.True(player.Find("cvs_Main/setting").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Base Layer.menu_setting_stop"));
         player.Click("MenuScene", SettingBtn.btn_music);
+        // Turned off while the menu's music still fades in, the music stops all the same.
+        player.Host.Wait(4);
+        Assert.Null(GameObject.Find("BGMController").GetComponent<AudioSource>().clip);
         player.Relaunch();
         Assert.False(Player.Data.IsMusicOpen);
         Assert.Equal("music_off", player.Find("cvs_Main/setting/btn_music").GetComponent<Button>().image.sprite.name);
@@ -247,6 +250,12 @@ public class JobTests
         player.Click("PlayScene", 1);
         player.Host.Wait(3);
         Assert.Null(music.clip);
+
+        // A stage picked while the menu's music still fades in gets the play music too.
+        player = new Player();
+        player.StartStage(0);
+        player.Host.Wait(3);
+        Assert.Equal("au_Play", GameObject.Find("BGMController").GetComponent<AudioSource>().clip.name);
     }
 
     [Fact]
