@@ -545,8 +545,8 @@ public class PlayScene : MonoBehaviour
 
                 buildingGO.transform.SetParent(lyr_container.transform);
 
-                VB.Init.Building[0] = buildingGO;
-                VB.Init.BuildingScript[0] = buildingScript;
+                tempBuilding[i] = VB.Init.Building[0] = buildingGO;
+                tempBuildingScript[i] = VB.Init.BuildingScript[0] = buildingScript;
             }
             else
             {
