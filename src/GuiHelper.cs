@@ -15,7 +15,8 @@ public static class GuiHelper
 	{
 		if (_coloredLineTexture == null || _coloredLineColor != color) {
 			_coloredLineColor = color;
-			// Create line texture only when color changes, otherwise reuse same texture over multiple calls
+			// Create line texture only when color changes, destroying the old one, otherwise reuse same texture over multiple calls
+			Object.Destroy (_coloredLineTexture);
 			_coloredLineTexture = new Texture2D (1, 1);
 			_coloredLineTexture.SetPixel (0, 0, _coloredLineColor);
 			_coloredLineTexture.wrapMode = TextureWrapMode.Repeat;

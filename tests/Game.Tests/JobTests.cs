@@ -352,6 +352,10 @@ public class JobTests
         Assert.Equal(45, drawing.Angle, 3);
         Assert.Equal(30 * Mathf.Sqrt(2), drawing.Rect.width, 3);
         Assert.Equal(3, drawing.Rect.height);
+        // A line of another colour destroys the texture of the old one.
+        GuiHelper.DrawLine(new Vector2(0, 0), new Vector2(30, 30), new Color(1, 0, 0), 3);
+        Engine.Step(Host.FrameTime);
+        Assert.True(drawing.Texture == null);
     }
 
     [Fact]
