@@ -23,6 +23,7 @@ public class GameDataManager : MonoBehaviour
         else if (Init != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         GameData = new GameData();

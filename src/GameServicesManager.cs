@@ -28,6 +28,7 @@ public class GameServicesManager :MonoBehaviour {
         else if (Init != this)
         {
             Destroy(gameObject);
+            return;
         }
         // The config must be built and passed to InitializeInstance before Activate, so that
         // Social calls go through the Play Games platform with these options.
