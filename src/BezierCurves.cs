@@ -15,7 +15,7 @@ public class BezierCurves
     /// <summary>
     /// 第 i 個控制點的權重 C(n, i) t^i (1 - t)^(n - i)
     /// </summary>
-    public float AAA(int i, int n, float t)
+    public float BernsteinWeight(int i, int n, float t)
     {
         float combination = 1;
         for (int k = 1; k <= i; k++)

@@ -304,7 +304,7 @@ public class CharacterBase : MonoBehaviour
                     Position = Vector2.zero;
                     for (int i = 0; i < moveHelper.Vector2s.Count; i++)
                     {
-                        Position += moveHelper.AAA(i, moveHelper.Vector2s.Count - 1, moveHelper.t) * moveHelper.Vector2s[i];
+                        Position += moveHelper.BernsteinWeight(i, moveHelper.Vector2s.Count - 1, moveHelper.t) * moveHelper.Vector2s[i];
                     }
                     // The step grows with accumulated time, so the curve speeds up as it goes.
                     moveHelper.t += (WaitingTime * moveHelper.AddSpeed);
@@ -341,8 +341,8 @@ public class CharacterBase : MonoBehaviour
                 ++UpdateCount;
                 // This is the same per-frame growing drop as the free fall, with no sideways
                 // motion.
-                float ori = Time.deltaTime * 9.8f * UpdateCount * 5 * 0.3f;
-                Position = new Vector2(Position.x, Position.y - ori);
+                float drop = Time.deltaTime * 9.8f * UpdateCount * 5 * 0.3f;
+                Position = new Vector2(Position.x, Position.y - drop);
                 if (Position.y < -(Height + 20))
                 {
                     ChangeState(CharacterState.Dead);
@@ -354,7 +354,7 @@ public class CharacterBase : MonoBehaviour
                 Position = Vector2.zero;
                 for (int i = 0; i < moveHelper.Vector2s.Count; i++)
                 {
-                    Position += moveHelper.AAA(i, moveHelper.Vector2s.Count - 1, moveHelper.t) * moveHelper.Vector2s[i];
+                    Position += moveHelper.BernsteinWeight(i, moveHelper.Vector2s.Count - 1, moveHelper.t) * moveHelper.Vector2s[i];
                 }
                 moveHelper.t += (WaitingTime * moveHelper.AddSpeed);
                 // When the fly-up curve ends, the revive fall follows it, curving down onto the

@@ -53,8 +53,6 @@ public class GravityBase : MonoBehaviour
     /// </summary>
     private Text GravityValue;
 
-    private static Dictionary<string, int> lo = null;
-
     /// <summary>
     /// 初始化
     /// </summary>

@@ -131,10 +131,10 @@ public class PlayScene : MonoBehaviour
                 lb_adornment.SetNativeSize();
                 lb_adornment.transform.localPosition =  new Vector3(-200.0f, 100.0f, 0.0f);
 
-                RuntimeAnimatorController animtorController_log0 = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
-                Animator animtor_log0 = lb_adornment.gameObject.AddComponent<Animator>();
-                animtor_log0.runtimeAnimatorController = animtorController_log0;
-                animtor_log0.SetTrigger("IsBalloon");
+                RuntimeAnimatorController balloonController = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
+                Animator balloonAnimator = lb_adornment.gameObject.AddComponent<Animator>();
+                balloonAnimator.runtimeAnimatorController = balloonController;
+                balloonAnimator.SetTrigger("IsBalloon");
                 break;
             case ModeCategory.Christmas:
                 lb_adornment = cvs_Adornment.Find("lb_adornment").gameObject.GetComponent<Image>();
@@ -142,10 +142,10 @@ public class PlayScene : MonoBehaviour
                 lb_adornment.SetNativeSize();
                 lb_adornment.transform.localPosition = new Vector3(520.0f, 20.0f, 0.0f);
 
-                RuntimeAnimatorController animtorController_log1 = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
-                Animator animtor_log1 = lb_adornment.gameObject.AddComponent<Animator>();
-                animtor_log1.runtimeAnimatorController = animtorController_log1;
-                animtor_log1.SetTrigger("IsSanta");
+                RuntimeAnimatorController santaController = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
+                Animator santaAnimator = lb_adornment.gameObject.AddComponent<Animator>();
+                santaAnimator.runtimeAnimatorController = santaController;
+                santaAnimator.SetTrigger("IsSanta");
 
                 Image lb_moon = cvs_Adornment.Find("lb_moon").gameObject.GetComponent<Image>();
                 lb_moon.gameObject.SetActive(true);
@@ -156,10 +156,10 @@ public class PlayScene : MonoBehaviour
                 lb_adornment.SetNativeSize();
                 lb_adornment.transform.localPosition = new Vector3(520.0f, 120.0f, 0.0f);
 
-                RuntimeAnimatorController animtorController_log2 = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
-                Animator animtor_log2 = lb_adornment.gameObject.AddComponent<Animator>();
-                animtor_log2.runtimeAnimatorController = animtorController_log2;
-                animtor_log2.SetTrigger("IsPlane");
+                RuntimeAnimatorController planeController = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
+                Animator planeAnimator = lb_adornment.gameObject.AddComponent<Animator>();
+                planeAnimator.runtimeAnimatorController = planeController;
+                planeAnimator.SetTrigger("IsPlane");
                 break;
             case ModeCategory.Japan:
                 lb_adornment = cvs_Adornment.Find("lb_adornment").gameObject.GetComponent<Image>();
@@ -167,10 +167,10 @@ public class PlayScene : MonoBehaviour
                 lb_adornment.SetNativeSize();
                 lb_adornment.transform.localPosition = new Vector3(-230.0f, 0.0f, 0.0f);
 
-                RuntimeAnimatorController animtorController_log3 = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
-                Animator animtor_log3 = lb_adornment.gameObject.AddComponent<Animator>();
-                animtor_log3.runtimeAnimatorController = animtorController_log3;
-                animtor_log3.SetTrigger("IsKite");
+                RuntimeAnimatorController kiteController = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
+                Animator kiteAnimator = lb_adornment.gameObject.AddComponent<Animator>();
+                kiteAnimator.runtimeAnimatorController = kiteController;
+                kiteAnimator.SetTrigger("IsKite");
                 break;
             case ModeCategory.Valentines:
                 lb_adornment = cvs_Adornment.Find("lb_adornment").gameObject.GetComponent<Image>();
@@ -178,10 +178,10 @@ public class PlayScene : MonoBehaviour
                 lb_adornment.SetNativeSize();
                 lb_adornment.transform.localPosition = new Vector3(-250.0f, 50.0f, 0.0f);
 
-                RuntimeAnimatorController animtorController_log4 = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
-                Animator animtor_log4 = lb_adornment.gameObject.AddComponent<Animator>();
-                animtor_log4.runtimeAnimatorController = animtorController_log4;
-                animtor_log4.SetTrigger("IsHearts");
+                RuntimeAnimatorController heartsController = Instantiate(Resources.Load("Animation/play_adornment", typeof(RuntimeAnimatorController))) as RuntimeAnimatorController;
+                Animator heartsAnimator = lb_adornment.gameObject.AddComponent<Animator>();
+                heartsAnimator.runtimeAnimatorController = heartsController;
+                heartsAnimator.SetTrigger("IsHearts");
                 break;
             default:
                 break;
