@@ -13,13 +13,13 @@ public static class Config
 	/// <summary>
 	/// 800 / 480 gives about 1.667.
 	/// </summary>
-	public const float NormalAspect = (float)ScreenWidth / (float)ScreenHeight;
+	public const float NormalAspect = (float)ScreenWidth / ScreenHeight;
 	public static int ScreenWidthS = ScreenWidth;
 	public static int ScreenHeightS = ScreenHeight;
 
 	public static float CurrentAspect {
 		get {
-			return (float)ScreenWidthS / (float)ScreenHeightS;
+			return (float)ScreenWidthS / ScreenHeightS;
 		}
 	}
 
@@ -34,13 +34,13 @@ public static class Config
 	public static float WidthAspect {
 		get {
 			// Below 1 when the actual screen is wider than 800 pixels.
-			return (float)ScreenWidth / (float)ScreenWidthS;
+			return (float)ScreenWidth / ScreenWidthS;
 		}
 	}
 
 	public static float HeightAspect {
 		get {
-			return (float)ScreenHeight / (float)ScreenHeightS;
+			return (float)ScreenHeight / ScreenHeightS;
 		}
 	}
 

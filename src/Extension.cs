@@ -8,20 +8,17 @@ public static class Extension
     /// <summary>
     /// 定義最大街最小
     /// </summary>
-    public static Vector2 Clamp(this Vector2 value1, Vector2 min, Vector2 max)
+    public static Vector2 Clamp(this Vector2 value, Vector2 min, Vector2 max)
     {
-        Vector2 vector2;
         // Upper bound is applied before lower, so when min exceeds max on an axis the result is
         // min; e.g. x=5, min 3, max 1 gives 3.
-        float x = value1.x;
+        float x = value.x;
         x = (x > max.x) ? max.x : x;
         x = (x < min.x) ? min.x : x;
-        float y = value1.y;
+        float y = value.y;
         y = (y > max.y) ? max.y : y;
         y = (y < min.y) ? min.y : y;
-        vector2.x = x;
-        vector2.y = y;
-        return vector2;
+        return new Vector2(x, y);
     }
 
     /// <summary>

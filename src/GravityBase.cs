@@ -106,7 +106,7 @@ public class GravityBase : MonoBehaviour
                 {
                     // The strength tier goes up every KeepValueUnChangedCount+1 jumps and is
                     // capped at the last array index. For example, keep 2 and 7 jumps give tier 2.
-                    int enumIndex = (int)(GameDataManager.GameData.JumpBuildingCount / (VB.Init.CurrentDiffculty.KeepValueUnChangedCount+1));
+                    int enumIndex = GameDataManager.GameData.JumpBuildingCount / (VB.Init.CurrentDiffculty.KeepValueUnChangedCount+1);
                     enumIndex = enumIndex > VB.Init.CurrentDiffculty.Reverse_Min_GravityLevel.Length - 1 ? VB.Init.CurrentDiffculty.Reverse_Min_GravityLevel.Length - 1 : enumIndex;                    
                     RandomGravity((StrengthCategory)enumIndex);                    
                     GravityValue.text = CurrentGravityLevelAbs.ToString();

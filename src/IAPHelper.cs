@@ -32,8 +32,7 @@ public class IAPHelper : MonoBehaviour
 	{
 		StoreData sd = JsonMapper.ToObject<StoreData> (json);
 
-		int index;
-		index = -1;
+		int index = -1;
 		for (int i = 0; i < EnergyID.Length; i++) {
 			if (EnergyID [i] == sd.pid) {
 				index = i;

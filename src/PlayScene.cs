@@ -535,13 +535,11 @@ public class PlayScene : MonoBehaviour
             {//移除建筑物
                 Destroy(tempBuilding[i]);
 
-                int temp = tempBuildingScript[i].SequenceNumber;
-                int temp1 = GameDataManager.GameData.JumpBuildingCount + 8 - 1;
-                BuildingInfo bi = BuildingBase.BuildBuilding(temp1);
+                BuildingInfo bi = BuildingBase.BuildBuilding(GameDataManager.GameData.JumpBuildingCount + 8 - 1);
                 GameObject buildingGO = bi.BuildingPrefabs;
                 BuildingBase buildingScript = bi.BuildingScript;
                 buildingScript.SetProperty(7, false);
-                buildingScript.SequenceNumber = temp;
+                buildingScript.SequenceNumber = tempBuildingScript[i].SequenceNumber;
 
                 buildingGO.transform.SetParent(lyr_container.transform);
 

@@ -32,7 +32,7 @@ public class UnlockScene : MonoBehaviour {
 
         if (!Init.IsUnlocked)
         {
-            lb_description.text = GameHelper.Init.GetText(4, new object[] { Score });
+            lb_description.text = GameHelper.Init.GetText(4, Score);
             // Untried stage gets try and buy; a tried one gets only the unlock button.
             if (!GameDataManager.GameData.IsTryLevel[unlockIndex])
             {
@@ -53,7 +53,7 @@ public class UnlockScene : MonoBehaviour {
         }
         else
         {
-            lb_description.text = GameHelper.Init.GetText(5, new object[0]);
+            lb_description.text = GameHelper.Init.GetText(5);
             btn_tryit.SetActive(false);
             btn_buynow.SetActive(false);
             btn_unlock.SetActive(false);
