@@ -206,7 +206,7 @@ public class BuildingBase : MonoBehaviour
 
     private static float SlotX(int slot)
     {
-        return 800f * (Config.BUILDING_RIGHT_X_STOP - slot * Config.BUILDING_X_SPACE);
+        return Config.ScreenWidth * (Config.BUILDING_RIGHT_X_STOP - slot * Config.BUILDING_X_SPACE);
     }
 
     private static float StepTowards(float value, float target, float step)

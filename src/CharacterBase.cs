@@ -505,7 +505,7 @@ public class CharacterBase : MonoBehaviour
                 // The rope hangs from the midpoint between the current roof's right stand point
                 // and the next roof's left point, at height 480. For x values 500 and 100 this
                 // gives 100 + 400/2 = 300.
-                SuspensionPoint = new Vector2(Mathf.Min(suspensionPointX, nextBuildingCenterX) + Mathf.Abs(suspensionPointX - nextBuildingCenterX) / 2, 480);
+                SuspensionPoint = new Vector2(Mathf.Min(suspensionPointX, nextBuildingCenterX) + Mathf.Abs(suspensionPointX - nextBuildingCenterX) / 2, Config.ScreenHeight);
                 RopeTail = MinDistanceOnBuildingLeft + Config.CHARACTER_CastRope_Hand_Position;
 
                 // The rope length is fixed at the start of each walk, from the cast hand to the
@@ -558,10 +558,10 @@ public class CharacterBase : MonoBehaviour
                     moveHelper.Vector2s = new List<Vector2>
                     {
                         Position,                                                                       
-                        new Vector2(point.x + (SuspensionPoint.x - 140 - point.x) / 2, 480 - (480 - point.y)/1.8f),                       
-                        new Vector2(point.x - VB.Init.NextBuilding.PositionToScoreXDistance + 40, 480 - (480 - point.y)/1.6f),                        
-                        new Vector2(point.x - VB.Init.NextBuilding.PositionToScoreXDistance + 20, 480 - (480 - point.y)/1.4f),                       
-                        new Vector2(point.x - VB.Init.NextBuilding.PositionToScoreXDistance + 10, 480 - (480 - point.y)/1.2f),                       
+                        new Vector2(point.x + (SuspensionPoint.x - 140 - point.x) / 2, Config.ScreenHeight - (Config.ScreenHeight - point.y)/1.8f),                       
+                        new Vector2(point.x - VB.Init.NextBuilding.PositionToScoreXDistance + 40, Config.ScreenHeight - (Config.ScreenHeight - point.y)/1.6f),                        
+                        new Vector2(point.x - VB.Init.NextBuilding.PositionToScoreXDistance + 20, Config.ScreenHeight - (Config.ScreenHeight - point.y)/1.4f),                       
+                        new Vector2(point.x - VB.Init.NextBuilding.PositionToScoreXDistance + 10, Config.ScreenHeight - (Config.ScreenHeight - point.y)/1.2f),                       
                         new Vector2(point.x - VB.Init.NextBuilding.PositionToScoreXDistance, point.y + 10)
                     };
                 }
@@ -633,12 +633,12 @@ public class CharacterBase : MonoBehaviour
                 moveHelper.Vector2s = new List<Vector2>
                 {
                     Position,
-                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x + 150 - finalPoint.Position.x) / 2, 480 - (480 - finalPoint.Position.y) / 1.6f),
-                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x + 100 - finalPoint.Position.x) / 2, 480 - (480- finalPoint.Position.y) / 1.8f),
-                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x + 50 - finalPoint.Position.x) / 2, 480 - (480 - finalPoint.Position.y) / 3f),
-                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x - finalPoint.Position.x) / 2, 480- (480 - finalPoint.Position.y) / 2.5f),
-                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x - 50 - finalPoint.Position.x) / 2, 480 - (480 - finalPoint.Position.y) / 2.2f),
-                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x - 100 - finalPoint.Position.x) / 2, 480 - (480 - finalPoint.Position.y) / 2)
+                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x + 150 - finalPoint.Position.x) / 2, Config.ScreenHeight - (Config.ScreenHeight - finalPoint.Position.y) / 1.6f),
+                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x + 100 - finalPoint.Position.x) / 2, Config.ScreenHeight - (Config.ScreenHeight - finalPoint.Position.y) / 1.8f),
+                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x + 50 - finalPoint.Position.x) / 2, Config.ScreenHeight - (Config.ScreenHeight - finalPoint.Position.y) / 3f),
+                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x - finalPoint.Position.x) / 2, Config.ScreenHeight - (Config.ScreenHeight - finalPoint.Position.y) / 2.5f),
+                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x - 50 - finalPoint.Position.x) / 2, Config.ScreenHeight - (Config.ScreenHeight - finalPoint.Position.y) / 2.2f),
+                    new Vector2(finalPoint.Position.x + (SuspensionPoint.x - 100 - finalPoint.Position.x) / 2, Config.ScreenHeight - (Config.ScreenHeight - finalPoint.Position.y) / 2)
                 };
                 BGMController.Init.PlayOneShot(character_flyup);
                 Rigid.isKinematic = false;

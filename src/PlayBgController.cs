@@ -32,7 +32,7 @@ public class PlayBgController : MonoBehaviour
         if (GameDataManager.GameData.CurrentState == GameState.MoveBuildingForNextJump)
         {
             // A tenth of the buildings' speed, kept within the two images' width.
-            float step = VB.Init.CurrentDiffculty.BUILDING_SPEED_X * 800f * Time.deltaTime / 10f;
+            float step = VB.Init.CurrentDiffculty.BUILDING_SPEED_X * Config.ScreenWidth * Time.deltaTime / 10f;
             GameDataManager.GameData.BackgroundPosX = (GameDataManager.GameData.BackgroundPosX + step) % (ImageWidth * 2);
             SetPosition();
         }

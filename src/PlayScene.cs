@@ -472,9 +472,9 @@ public class PlayScene : MonoBehaviour
             }
         }
 
-        VB.Init.Building = new GameObject[8];
-        VB.Init.BuildingScript = new BuildingBase[8];
-        for (int i = 0; i < 8; i++)
+        VB.Init.Building = new GameObject[Config.BUILDING_COUNT];
+        VB.Init.BuildingScript = new BuildingBase[Config.BUILDING_COUNT];
+        for (int i = 0; i < Config.BUILDING_COUNT; i++)
         {
             //生产建筑物
             BuildingInfo bi = BuildingBase.BuildBuilding(i);
@@ -513,9 +513,9 @@ public class PlayScene : MonoBehaviour
         bool IsSetPos = true;
 
         float elapsedTime = Time.deltaTime;
-        GameObject[] tempBuilding = new GameObject[8];
-        BuildingBase[] tempBuildingScript = new BuildingBase[8];
-        for (int i = 0; i < 8; i++)
+        GameObject[] tempBuilding = new GameObject[Config.BUILDING_COUNT];
+        BuildingBase[] tempBuildingScript = new BuildingBase[Config.BUILDING_COUNT];
+        for (int i = 0; i < Config.BUILDING_COUNT; i++)
         {
             // Rebuilds both arrays in SequenceNumber order, so slot 0 is always the leftmost
             // building in the sequence, whatever order the stored arrays are in.
@@ -525,17 +525,17 @@ public class PlayScene : MonoBehaviour
 
         // Per-frame scroll step, as difficulty speed times 800 horizontally and 480 vertically,
         // times frame time. At speed 0.5 and 0.02 s this is 8 units in x.
-        Vector2 buildingMoveSpeed = new Vector2(VB.Init.CurrentDiffculty.BUILDING_SPEED_X * 800f * elapsedTime, VB.Init.CurrentDiffculty.BUILDING_SPEED_Y * 480f * elapsedTime);
-        for (int i = 0; i < 8; i++)
+        Vector2 buildingMoveSpeed = new Vector2(VB.Init.CurrentDiffculty.BUILDING_SPEED_X * Config.ScreenWidth * elapsedTime, VB.Init.CurrentDiffculty.BUILDING_SPEED_Y * Config.ScreenHeight * elapsedTime);
+        for (int i = 0; i < Config.BUILDING_COUNT; i++)
         {
             // A building that has scrolled more than its own width past x = 800 is replaced. The
             // new one is built for the jump count plus 7 and takes over the old SequenceNumber, so
             // the ring of eight stays full.
-            if (tempBuildingScript[i].Position.x > 800f + tempBuildingScript[i].Width)
+            if (tempBuildingScript[i].Position.x > Config.ScreenWidth + tempBuildingScript[i].Width)
             {//移除建筑物
                 Destroy(tempBuilding[i]);
 
-                BuildingInfo bi = BuildingBase.BuildBuilding(GameDataManager.GameData.JumpBuildingCount + 8 - 1);
+                BuildingInfo bi = BuildingBase.BuildBuilding(GameDataManager.GameData.JumpBuildingCount + Config.BUILDING_COUNT - 1);
                 GameObject buildingGO = bi.BuildingPrefabs;
                 BuildingBase buildingScript = bi.BuildingScript;
                 buildingScript.SetProperty(7, false);
@@ -561,7 +561,7 @@ public class PlayScene : MonoBehaviour
         if (IsSetPos)
         {
             //调整建筑物的序列值
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < Config.BUILDING_COUNT; i++)
             {
                 if (i == 0)
                 {
