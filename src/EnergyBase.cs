@@ -88,7 +88,7 @@ public class EnergyBase : MonoBehaviour
     /// <summary>
     /// 能量球隨機消失時間
     /// </summary>
-    public float RdmDisaprTime
+    public float RandomDisappearTime
     {
         get
         {
@@ -131,7 +131,7 @@ public class EnergyBase : MonoBehaviour
         lbEnergyBase = lb_energy_value.GetComponent<LbEnergyBase>();
         lbEnergyValue = lb_energy_value.GetComponent<Text>();
         // The disappear time is drawn once here and drawn again in ProduceEnergy for each new orb.
-        timeHelperForDisappear = new TimeHelper(RdmDisaprTime);
+        timeHelperForDisappear = new TimeHelper(RandomDisappearTime);
         Init();
     }
 
@@ -224,7 +224,7 @@ public class EnergyBase : MonoBehaviour
         if (!gameObject.activeSelf && this.IsProduceEnergy())
         {                  
             timeHelperForDisappear.Enable();
-            timeHelperForDisappear.ControlTime = RdmDisaprTime;            
+            timeHelperForDisappear.ControlTime = RandomDisappearTime;            
             ThisBuilding = VB.Init.NextBuilding;
             IsCollision = false;           
             RandomPosition();

@@ -26,7 +26,7 @@ public class GravityBase : MonoBehaviour
     /// <summary>
     /// 上一次重力大小
     /// </summary>
-    private int ForwardGravityLevel;
+    private int LastGravityLevel;
 
     /// <summary>
     /// 目前重力方向
@@ -60,7 +60,7 @@ public class GravityBase : MonoBehaviour
     {
         // The keep count is then set to the threshold, so the first RandomGravity call rolls at
         // once.
-        ForwardGravityLevel = CurrentGravityDirection = CurrentKeepCount = CurrentGravityLevelAbs = 0;
+        LastGravityLevel = CurrentGravityDirection = CurrentKeepCount = CurrentGravityLevelAbs = 0;
         CurrentKeepCount = VB.Init.CurrentDiffculty.KeepValueUnChangedCount;
         
         // A gravity level kept from before is shown right away.
@@ -175,10 +175,10 @@ public class GravityBase : MonoBehaviour
 
                 // Shine only when the signed level differs from the last shown one; otherwise just
                 // show.
-                if (VB.Init.CurrentGravityLevel != ForwardGravityLevel)
+                if (VB.Init.CurrentGravityLevel != LastGravityLevel)
                 {
                     ChangeAnimatorState("to_shine");
-                    ForwardGravityLevel = VB.Init.CurrentGravityLevel;
+                    LastGravityLevel = VB.Init.CurrentGravityLevel;
                 }
                 else
                 {

@@ -14,7 +14,7 @@ public class WindBase : MonoBehaviour {
     private Image WindImage;   
 
     //Anim
-    private int ForwardWindLevel;
+    private int LastWindLevel;
     private int CurrentWindDirection;
     private int CurrentKeepCount;
     private int CurrentWindLevelAbs;
@@ -25,7 +25,7 @@ public class WindBase : MonoBehaviour {
 
     public void Init()
     {
-        ForwardWindLevel =
+        LastWindLevel =
         CurrentWindDirection =
         CurrentKeepCount =
         CurrentWindLevelAbs = 0;
@@ -69,12 +69,12 @@ public class WindBase : MonoBehaviour {
         {            
             // Period rises every keep+1 jumps, and the +1 avoids dividing by zero. E.g. keep 2, 7
             // jumps: 7/3 = 2, Period3.
-            int forceNomal = GameDataManager.GameData.JumpBuildingCount / (VB.Init.CurrentDiffculty.KeepValueUnChangedCount + 1);
+            int forceCategory = GameDataManager.GameData.JumpBuildingCount / (VB.Init.CurrentDiffculty.KeepValueUnChangedCount + 1);
             // Clamped by the Reverse_Min length, so the other three level arrays must be at least
             // as long.
             int maxCategory = VB.Init.CurrentDiffculty.Reverse_Min_WindLevel.Length - 1;
-            forceNomal = forceNomal > maxCategory ? maxCategory : forceNomal;
-            RandomWind((StrengthCategory)forceNomal);
+            forceCategory = forceCategory > maxCategory ? maxCategory : forceCategory;
+            RandomWind((StrengthCategory)forceCategory);
             WindValue.text = CurrentWindLevelAbs.ToString();
 
             // Cleared so one request gives only one roll.
@@ -130,10 +130,10 @@ public class WindBase : MonoBehaviour {
 
                 // Shine only when the signed level differs from the last one shown; a repeat just
                 // shows.
-                if (VB.Init.CurrentWindLevel != ForwardWindLevel)
+                if (VB.Init.CurrentWindLevel != LastWindLevel)
                 {
                     ChangeAnimatorState("to_shine");
-                    ForwardWindLevel = VB.Init.CurrentWindLevel;
+                    LastWindLevel = VB.Init.CurrentWindLevel;
                 }
                 else
                 {
